@@ -571,8 +571,6 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                         vh.AddTriangle(3, 6, 7);
                         vh.AddTriangle(3, 7, 19);
                         vh.AddTriangle(3, 19, 11);
-
-                        vh.AddTriangle(0, 12, 4);
                     }
                     vh.AddTriangle(1, 12, 4);
                     vh.AddTriangle(1, 4, 5);
@@ -616,6 +614,7 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                         vh.AddTriangle(3, 16, 15);
                         vh.AddTriangle(16, 19, 8);
                         vh.AddTriangle(16, 19, 4);
+                        vh.AddTriangle(3, 10, 14);
 
 
                     }

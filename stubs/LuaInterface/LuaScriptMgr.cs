@@ -354,8 +354,7 @@ return E, wrap, lib, meta";
             object o = m.ToObject(l, 1);
             string key = l.ToString(2, false);
             PropertyInfo p = o.GetType().GetProperty(key);
-            FieldInfo f = o.GetType().GetField(key);
-            m.PushValue(l, p != null ? p.GetValue(o) : f?.GetValue(o));
+            m.PushValue(l, p != null ? p.GetValue(o) : o.GetType().GetField(key)?.GetValue(o));
             return 1;
         }
 

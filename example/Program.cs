@@ -73,7 +73,8 @@ public static class Program
             return 1;
         }
 
-        VertexHelper mesh = overlay.mesh;
+        // No mesh is built when no frame was played.
+        VertexHelper mesh = overlay.mesh ?? new VertexHelper();
         double area = 0;
         for (int i = 0; i < mesh.indices.Count; i += 3)
         {

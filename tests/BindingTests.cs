@@ -18,7 +18,7 @@ public class TweenValueTests
         lua.DoString("got = {} counter:StartTweenValue(2, 7.9, 1, function(v) got[#got + 1] = v end)");
         LuaTweenTests.Play(1.1f);
         Assert.Equal("2,3,4,5,6,7", lua.DoString("return table.concat(got, ',')")[0]);
-        Assert.Equal(true, lua.DoString("return counter == same")[0]);
+        Assert.Equal(true, lua.DoString("return counter == same and counter.transform == same.transform")[0]);
     }
 
     [Fact]

@@ -87,7 +87,8 @@ namespace LuaInterface
         // instead of raising, and the Lua side raises the error. A registered library's fields
         // call their getter with (table, key) and their setter with (table, key, value).
         // Objects take their methods from their type's library table, then their public fields
-        // and properties by name.
+        // and properties by name. The last table keeps each object's userdata while Lua holds it,
+        // so one object is always one userdata, as in uLua.
         private const string Bootstrap = @"
 local E = {}
 local function wrap(f)
@@ -111,7 +112,7 @@ local function meta(t, get)
     return get(o, k)
   end }
 end
-return E, wrap, lib, meta";
+return E, wrap, lib, meta, setmetatable({}, { __mode = 'v' })";
 
         private static readonly Dictionary<IntPtr, LuaScriptMgr> states = new Dictionary<IntPtr, LuaScriptMgr>();
 
@@ -122,14 +123,15 @@ return E, wrap, lib, meta";
         private readonly Dictionary<object, int> ids = new Dictionary<object, int>(ReferenceEqualityComparer.Instance);
         private readonly Dictionary<Type, int> libs = new Dictionary<Type, int>();
         private readonly Dictionary<Type, int> metas = new Dictionary<Type, int>();
-        private readonly int errorRef, wrapRef, libRef, metaRef, indexRef;
+        private readonly int errorRef, wrapRef, libRef, metaRef, indexRef, userDataRef;
 
         /// <summary>Opens a state with the standard libraries and binds the game's wraps.</summary>
         public LuaScriptMgr()
         {
             states[lua.Handle] = this;
             lua.LoadString(Bootstrap, "LuaScriptMgr");
-            Call(lua, 0, 4);
+            Call(lua, 0, 5);
+            userDataRef = lua.Ref(LuaRegistry.Index);
             metaRef = lua.Ref(LuaRegistry.Index);
             libRef = lua.Ref(LuaRegistry.Index);
             wrapRef = lua.Ref(LuaRegistry.Index);
@@ -292,9 +294,17 @@ return E, wrap, lib, meta";
                         objects.Add(o);
                         ids[o] = id;
                     }
-                    Marshal.WriteInt32(l.NewUserData(4), id);
-                    PushMeta(l, o.GetType());
-                    l.SetMetaTable(-2);
+                    l.RawGetInteger(LuaRegistry.Index, userDataRef);
+                    if (l.RawGetInteger(-1, id) == LuaType.Nil)
+                    {
+                        l.Pop(1);
+                        Marshal.WriteInt32(l.NewUserData(4), id);
+                        PushMeta(l, o.GetType());
+                        l.SetMetaTable(-2);
+                        l.PushCopy(-1);
+                        l.RawSetInteger(-3, id);
+                    }
+                    l.Remove(-2);
                     break;
             }
         }

@@ -117,7 +117,7 @@ namespace UnityEngine
         {
         }
 
-        public Transform parent { get { return m_parent; } set { SetParent(value); } }
+        public Transform parent { get { return m_parent; } }
 
         /// <summary>World position: this transform's local position with its parents' added.</summary>
         public Vector3 position

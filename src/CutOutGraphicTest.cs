@@ -176,37 +176,37 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
 
         // The base Graphic emits one quad as a six-vertex stream ordered 0,1,2,2,3,0. So stream
         // entry 4 is the fourth corner (bottom-right), and entry 3 would repeat the top-right.
-        Vector3 bl = verts[0].position;//左下顶点
-        Vector3 by = verts[1].position;//左上顶点
-        Vector3 ch = verts[2].position;//右上顶点
-        Vector3 cs = verts[4].position;//右下顶点
+        Vector3 bottomLeft = verts[0].position;//左下顶点
+        Vector3 topLeft = verts[1].position;//左上顶点
+        Vector3 topRight = verts[2].position;//右上顶点
+        Vector3 bottomRight = verts[4].position;//右下顶点
 
-        Vector3 dh = new Vector3(pos[0], pos[2], 0);//前1左下顶点
-        Vector3 _do = new Vector3(pos[0], pos[3], 0);//前1左上顶点
-        Vector3 dt = new Vector3(pos[1], pos[3], 0);//前1右上顶点
-        Vector3 ec = new Vector3(pos[1], pos[2], 0);//前1右下顶点
+        Vector3 firstBottomLeft = new Vector3(pos[0], pos[2], 0);//前1左下顶点
+        Vector3 firstTopLeft = new Vector3(pos[0], pos[3], 0);//前1左上顶点
+        Vector3 firstTopRight = new Vector3(pos[1], pos[3], 0);//前1右上顶点
+        Vector3 firstBottomRight = new Vector3(pos[1], pos[2], 0);//前1右下顶点
 
-        Vector3 en = new Vector3(pos[4], pos[6], 0);//后1左下顶点
-        Vector3 es = new Vector3(pos[4], pos[7], 0);//后1左上顶点
-        Vector3 ev = new Vector3(pos[5], pos[7], 0);//后1右上顶点
-        Vector3 ex = new Vector3(pos[5], pos[6], 0);//后1右下顶点
+        Vector3 secondBottomLeft = new Vector3(pos[4], pos[6], 0);//后1左下顶点
+        Vector3 secondTopLeft = new Vector3(pos[4], pos[7], 0);//后1左上顶点
+        Vector3 secondTopRight = new Vector3(pos[5], pos[7], 0);//后1右上顶点
+        Vector3 secondBottomRight = new Vector3(pos[5], pos[6], 0);//后1右下顶点
 
         vh.Clear();
 
         // Every vertex uses the graphic's colour and a zero UV, so the overlay is a flat tint with
         // no texture sampling variation.
-        vh.AddVert(bl, color, Vector2.zero);
-        vh.AddVert(by, color, Vector2.zero);
-        vh.AddVert(ch, color, Vector2.zero);
-        vh.AddVert(cs, color, Vector2.zero);
-        vh.AddVert(dh, color, Vector2.zero);
-        vh.AddVert(_do, color, Vector2.zero);
-        vh.AddVert(dt, color, Vector2.zero);
-        vh.AddVert(ec, color, Vector2.zero);
-        vh.AddVert(en, color, Vector2.zero);
-        vh.AddVert(es, color, Vector2.zero);
-        vh.AddVert(ev, color, Vector2.zero);
-        vh.AddVert(ex, color, Vector2.zero);
+        vh.AddVert(bottomLeft, color, Vector2.zero);
+        vh.AddVert(topLeft, color, Vector2.zero);
+        vh.AddVert(topRight, color, Vector2.zero);
+        vh.AddVert(bottomRight, color, Vector2.zero);
+        vh.AddVert(firstBottomLeft, color, Vector2.zero);
+        vh.AddVert(firstTopLeft, color, Vector2.zero);
+        vh.AddVert(firstTopRight, color, Vector2.zero);
+        vh.AddVert(firstBottomRight, color, Vector2.zero);
+        vh.AddVert(secondBottomLeft, color, Vector2.zero);
+        vh.AddVert(secondTopLeft, color, Vector2.zero);
+        vh.AddVert(secondTopRight, color, Vector2.zero);
+        vh.AddVert(secondBottomRight, color, Vector2.zero);
 
         // LeftDown and RightUp both mean the left hole sits lower than the right one. Here the
         // extra points are: 12 on the left edge at the left hole's top, 13 on the top edge at the
@@ -214,15 +214,15 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
         // bottom edge at the left hole's right x.
         if (m_layout == Layout.LeftDown || m_layout == Layout.RightUp)
         {
-            Vector3 fe = new Vector3(bl.x, pos[3], 0);//1新添加顶点
-            Vector3 fn = new Vector3(pos[4], ch.y, 0);//2新添加顶点
-            Vector3 fs = new Vector3(ch.x, pos[6], 0);//3新添加顶点
-            Vector3 fw = new Vector3(pos[1], bl.y, 0);//4新添加顶点
+            Vector3 leftEdgePoint = new Vector3(bottomLeft.x, pos[3], 0);//1新添加顶点
+            Vector3 topEdgePoint = new Vector3(pos[4], topRight.y, 0);//2新添加顶点
+            Vector3 rightEdgePoint = new Vector3(topRight.x, pos[6], 0);//3新添加顶点
+            Vector3 bottomEdgePoint = new Vector3(pos[1], bottomLeft.y, 0);//4新添加顶点
 
-            vh.AddVert(fe, color, Vector2.zero);
-            vh.AddVert(fn, color, Vector2.zero);
-            vh.AddVert(fs, color, Vector2.zero);
-            vh.AddVert(fw, color, Vector2.zero);
+            vh.AddVert(leftEdgePoint, color, Vector2.zero);
+            vh.AddVert(topEdgePoint, color, Vector2.zero);
+            vh.AddVert(rightEdgePoint, color, Vector2.zero);
+            vh.AddVert(bottomEdgePoint, color, Vector2.zero);
 
             // When the holes overlap, each sub-branch below picks how the second hole's corners
             // lie against the first. It adds the crossing points that case needs (indices 16 and
@@ -234,17 +234,17 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                 // compare the right and top edges to pick the triangulation.
                 if (pos[2] <= pos[6] && pos[0] <= pos[4])
                 {
-                    Vector3 go = new Vector3(pos[4], pos[3], 0);//5新添加顶点
-                    Vector3 hh = new Vector3(pos[1], pos[6], 0);//6新添加顶点
-                    vh.AddVert(go, color, Vector2.zero);
-                    vh.AddVert(hh, color, Vector2.zero);
+                    Vector3 secondLeftFirstTop = new Vector3(pos[4], pos[3], 0);//5新添加顶点
+                    Vector3 firstRightSecondBottom = new Vector3(pos[1], pos[6], 0);//6新添加顶点
+                    vh.AddVert(secondLeftFirstTop, color, Vector2.zero);
+                    vh.AddVert(firstRightSecondBottom, color, Vector2.zero);
 
                     if (pos[1] >= pos[5])
                     {
                         if (pos[3] <= pos[7])
                         {
-                            Vector3 hi = new Vector3(pos[5], pos[3], 0);//7新添加顶点
-                            vh.AddVert(hi, color, Vector2.zero);
+                            Vector3 secondRightFirstTop = new Vector3(pos[5], pos[3], 0);//7新添加顶点
+                            vh.AddVert(secondRightFirstTop, color, Vector2.zero);
 
                             vh.AddTriangle(1, 12, 5);
                             vh.AddTriangle(1, 16, 5);
@@ -276,8 +276,8 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                     {
                         if (pos[3] >= pos[7])
                         {
-                            Vector3 hn = new Vector3(pos[1], pos[7], 0);//8新添加顶点
-                            vh.AddVert(hn, color, Vector2.zero);
+                            Vector3 firstRightSecondTop = new Vector3(pos[1], pos[7], 0);//8新添加顶点
+                            vh.AddVert(firstRightSecondTop, color, Vector2.zero);
 
                             vh.AddTriangle(1, 12, 5);
                             vh.AddTriangle(1, 5, 6);
@@ -306,19 +306,19 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                 }
                 else if (pos[2] > pos[6] && pos[0] < pos[4])
                 {
-                    Vector3 hp = new Vector3(pos[4], pos[3], 0);//5新添加顶点
-                    Vector3 id = new Vector3(pos[1], pos[6], 0);//6新添加顶点
-                    Vector3 _if = new Vector3(pos[4], pos[2], 0);//9新添加顶点
-                    vh.AddVert(hp, color, Vector2.zero);
-                    vh.AddVert(id, color, Vector2.zero);
-                    vh.AddVert(_if, color, Vector2.zero);
+                    Vector3 secondLeftFirstTop = new Vector3(pos[4], pos[3], 0);//5新添加顶点
+                    Vector3 firstRightSecondBottom = new Vector3(pos[1], pos[6], 0);//6新添加顶点
+                    Vector3 secondLeftFirstBottom = new Vector3(pos[4], pos[2], 0);//9新添加顶点
+                    vh.AddVert(secondLeftFirstTop, color, Vector2.zero);
+                    vh.AddVert(firstRightSecondBottom, color, Vector2.zero);
+                    vh.AddVert(secondLeftFirstBottom, color, Vector2.zero);
 
                     if (pos[1] > pos[5])
                     {
-                        Vector3 ii = new Vector3(pos[5], pos[3], 0);//7新添加顶点
-                        Vector3 _in = new Vector3(pos[5], pos[2], 0);//10新添加顶点
-                        vh.AddVert(ii, color, Vector2.zero);
-                        vh.AddVert(_in, color, Vector2.zero);
+                        Vector3 secondRightFirstTop = new Vector3(pos[5], pos[3], 0);//7新添加顶点
+                        Vector3 secondRightFirstBottom = new Vector3(pos[5], pos[2], 0);//10新添加顶点
+                        vh.AddVert(secondRightFirstTop, color, Vector2.zero);
+                        vh.AddVert(secondRightFirstBottom, color, Vector2.zero);
 
                         vh.AddTriangle(0, 8, 11);
                         vh.AddTriangle(0, 11, 17);
@@ -350,19 +350,19 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                 }
                 else if (pos[0] > pos[4] && pos[2] < pos[6])
                 {
-                    Vector3 ip = new Vector3(pos[1], pos[6], 0);//6新添加顶点
-                    Vector3 _is = new Vector3(pos[0], pos[6], 0);//8新添加顶点
+                    Vector3 firstRightSecondBottom = new Vector3(pos[1], pos[6], 0);//6新添加顶点
+                    Vector3 firstLeftSecondBottom = new Vector3(pos[0], pos[6], 0);//8新添加顶点
 
                     // Chooses between the right hole ending below the left hole's top (adding
                     // crossing points at its top, y = pos[7]) or extending above it.
                     if (pos[3] > pos[7])
                     {
-                        Vector3 iv = new Vector3(pos[0], pos[7], 0);//11新添加顶点
-                        Vector3 ke = new Vector3(pos[1], pos[7], 0);//2新添加顶点
-                        vh.AddVert(iv, color, Vector2.zero);
-                        vh.AddVert(ip, color, Vector2.zero);
-                        vh.AddVert(_is, color, Vector2.zero);
-                        vh.AddVert(ke, color, Vector2.zero);
+                        Vector3 firstLeftSecondTop = new Vector3(pos[0], pos[7], 0);//11新添加顶点
+                        Vector3 firstRightSecondTop = new Vector3(pos[1], pos[7], 0);//2新添加顶点
+                        vh.AddVert(firstLeftSecondTop, color, Vector2.zero);
+                        vh.AddVert(firstRightSecondBottom, color, Vector2.zero);
+                        vh.AddVert(firstLeftSecondBottom, color, Vector2.zero);
+                        vh.AddVert(firstRightSecondTop, color, Vector2.zero);
 
                         vh.AddTriangle(0, 12, 9);
                         vh.AddTriangle(0, 9, 8);
@@ -376,10 +376,10 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                     }
                     else
                     {
-                        Vector3 ki = new Vector3(pos[4], pos[3], 0);//5新添加顶点
-                        vh.AddVert(ki, color, Vector2.zero);
-                        vh.AddVert(ip, color, Vector2.zero);
-                        vh.AddVert(_is, color, Vector2.zero);
+                        Vector3 secondLeftFirstTop = new Vector3(pos[4], pos[3], 0);//5新添加顶点
+                        vh.AddVert(secondLeftFirstTop, color, Vector2.zero);
+                        vh.AddVert(firstRightSecondBottom, color, Vector2.zero);
+                        vh.AddVert(firstLeftSecondBottom, color, Vector2.zero);
 
                         vh.AddTriangle(0, 12, 16);
                         vh.AddTriangle(0, 16, 8);
@@ -426,10 +426,10 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
             }
             else
             {
-                Vector3 ko = new Vector3(pos[4], pos[3], 0);//5新添加顶点
-                Vector3 ks = new Vector3(pos[1], pos[6], 0);//6新添加顶点
-                vh.AddVert(ko, color, Vector2.zero);
-                vh.AddVert(ks, color, Vector2.zero);
+                Vector3 secondLeftFirstTop = new Vector3(pos[4], pos[3], 0);//5新添加顶点
+                Vector3 firstRightSecondBottom = new Vector3(pos[1], pos[6], 0);//6新添加顶点
+                vh.AddVert(secondLeftFirstTop, color, Vector2.zero);
+                vh.AddVert(firstRightSecondBottom, color, Vector2.zero);
                 vh.AddTriangle(12, 1, 16);
                 vh.AddTriangle(1, 13, 16);
                 vh.AddTriangle(14, 17, 3);
@@ -453,24 +453,24 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
             // the left edge at the left hole's bottom, 13 on the top edge at the left hole's right
             // x, 14 on the right edge at the right hole's top, and 15 on the bottom edge at the
             // right hole's left x.
-            Vector3 fe = new Vector3(bl.x, pos[2], 0);//1新添加顶点
-            Vector3 fn = new Vector3(pos[1], ch.y, 0);//2新添加顶点
-            Vector3 fs = new Vector3(ch.x, pos[7], 0);//3新添加顶点
-            Vector3 fw = new Vector3(pos[4], bl.y, 0);//4新添加顶点
+            Vector3 leftEdgePoint = new Vector3(bottomLeft.x, pos[2], 0);//1新添加顶点
+            Vector3 topEdgePoint = new Vector3(pos[1], topRight.y, 0);//2新添加顶点
+            Vector3 rightEdgePoint = new Vector3(topRight.x, pos[7], 0);//3新添加顶点
+            Vector3 bottomEdgePoint = new Vector3(pos[4], bottomLeft.y, 0);//4新添加顶点
 
-            vh.AddVert(fe, color, Vector2.zero);
-            vh.AddVert(fn, color, Vector2.zero);
-            vh.AddVert(fs, color, Vector2.zero);
-            vh.AddVert(fw, color, Vector2.zero);
+            vh.AddVert(leftEdgePoint, color, Vector2.zero);
+            vh.AddVert(topEdgePoint, color, Vector2.zero);
+            vh.AddVert(rightEdgePoint, color, Vector2.zero);
+            vh.AddVert(bottomEdgePoint, color, Vector2.zero);
 
             if (isOverlap)
             {
                 if (pos[7] <= pos[3] && pos[0] <= pos[4])
                 {
-                    Vector3 kw = new Vector3(pos[4], pos[2], 0);//5新添加顶点
-                    Vector3 lc = new Vector3(pos[1], pos[7], 0);//6新添加顶点
-                    vh.AddVert(kw, color, Vector2.zero);
-                    vh.AddVert(lc, color, Vector2.zero);
+                    Vector3 secondLeftFirstBottom = new Vector3(pos[4], pos[2], 0);//5新添加顶点
+                    Vector3 firstRightSecondTop = new Vector3(pos[1], pos[7], 0);//6新添加顶点
+                    vh.AddVert(secondLeftFirstBottom, color, Vector2.zero);
+                    vh.AddVert(firstRightSecondTop, color, Vector2.zero);
 
                     // Compares the right edges: whether the right hole reaches at least as far
                     // right as the left hole decides which outer corners connect to which crossing
@@ -484,8 +484,8 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                         }
                         else
                         {
-                            Vector3 ll = new Vector3(pos[1], pos[6], 0);//8新添加顶点
-                            vh.AddVert(ll, color, Vector2.zero);
+                            Vector3 firstRightSecondBottom = new Vector3(pos[1], pos[6], 0);//8新添加顶点
+                            vh.AddVert(firstRightSecondBottom, color, Vector2.zero);
 
                             vh.AddTriangle(3, 11, 18);
                             vh.AddTriangle(3, 18, 7);
@@ -508,8 +508,8 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                     {
                         if (pos[2] >= pos[6])
                         {
-                            Vector3 lo = new Vector3(pos[5], pos[2], 0);//7新添加顶点
-                            vh.AddVert(lo, color, Vector2.zero);
+                            Vector3 secondRightFirstBottom = new Vector3(pos[5], pos[2], 0);//7新添加顶点
+                            vh.AddVert(secondRightFirstBottom, color, Vector2.zero);
 
                             vh.AddTriangle(1, 12, 4);
                             vh.AddTriangle(1, 6, 13);
@@ -539,12 +539,12 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                 }
                 else if (pos[3] < pos[7] && pos[0] < pos[4])
                 {
-                    Vector3 lr = new Vector3(pos[4], pos[2], 0);//5新添加顶点
-                    Vector3 mb = new Vector3(pos[1], pos[7], 0);//6新添加顶点
-                    Vector3 md = new Vector3(pos[4], pos[3], 0);//7新添加顶点
-                    vh.AddVert(lr, color, Vector2.zero);
-                    vh.AddVert(mb, color, Vector2.zero);
-                    vh.AddVert(md, color, Vector2.zero);
+                    Vector3 secondLeftFirstBottom = new Vector3(pos[4], pos[2], 0);//5新添加顶点
+                    Vector3 firstRightSecondTop = new Vector3(pos[1], pos[7], 0);//6新添加顶点
+                    Vector3 secondLeftFirstTop = new Vector3(pos[4], pos[3], 0);//7新添加顶点
+                    vh.AddVert(secondLeftFirstBottom, color, Vector2.zero);
+                    vh.AddVert(firstRightSecondTop, color, Vector2.zero);
+                    vh.AddVert(secondLeftFirstTop, color, Vector2.zero);
 
                     // When the right hole ends to the right of the left hole, no extra right-edge
                     // points are needed. Otherwise points 19 and 20 mark where the right hole's
@@ -557,10 +557,10 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                     }
                     else
                     {
-                        Vector3 mi = new Vector3(pos[5], pos[2], 0);//8新添加顶点
-                        Vector3 mr = new Vector3(pos[5], pos[3], 0);//9新添加顶点
-                        vh.AddVert(mi, color, Vector2.zero);
-                        vh.AddVert(mr, color, Vector2.zero);
+                        Vector3 secondRightFirstBottom = new Vector3(pos[5], pos[2], 0);//8新添加顶点
+                        Vector3 secondRightFirstTop = new Vector3(pos[5], pos[3], 0);//9新添加顶点
+                        vh.AddVert(secondRightFirstBottom, color, Vector2.zero);
+                        vh.AddVert(secondRightFirstTop, color, Vector2.zero);
 
                         vh.AddTriangle(1, 9, 10);
                         vh.AddTriangle(1, 10, 17);
@@ -589,22 +589,22 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
                 }
                 else if (pos[0] > pos[4] && pos[3] > pos[7])
                 {
-                    Vector3 ms = new Vector3(pos[4], pos[2], 0);//5新添加顶点
-                    Vector3 mu = new Vector3(pos[1], pos[7], 0);//6新添加顶点
-                    Vector3 nc = new Vector3(pos[0], pos[7], 0);//8新添加顶点
+                    Vector3 secondLeftFirstBottom = new Vector3(pos[4], pos[2], 0);//5新添加顶点
+                    Vector3 firstRightSecondTop = new Vector3(pos[1], pos[7], 0);//6新添加顶点
+                    Vector3 firstLeftSecondTop = new Vector3(pos[0], pos[7], 0);//8新添加顶点
 
-                    vh.AddVert(ms, color, Vector2.zero);
-                    vh.AddVert(mu, color, Vector2.zero);
-                    vh.AddVert(nc, color, Vector2.zero);
+                    vh.AddVert(secondLeftFirstBottom, color, Vector2.zero);
+                    vh.AddVert(firstRightSecondTop, color, Vector2.zero);
+                    vh.AddVert(firstLeftSecondTop, color, Vector2.zero);
 
                     // Adds the crossing points at the right hole's bottom only when that bottom
                     // lies above the left hole's bottom.
                     if (pos[2] < pos[6])
                     {
-                        Vector3 nd = new Vector3(pos[0], pos[6], 0);//9新添加顶点
-                        Vector3 nl = new Vector3(pos[1], pos[6], 0);//8新添加顶点
-                        vh.AddVert(nd, color, Vector2.zero);
-                        vh.AddVert(nl, color, Vector2.zero);
+                        Vector3 firstLeftSecondBottom = new Vector3(pos[0], pos[6], 0);//9新添加顶点
+                        Vector3 firstRightSecondBottom = new Vector3(pos[1], pos[6], 0);//8新添加顶点
+                        vh.AddVert(firstLeftSecondBottom, color, Vector2.zero);
+                        vh.AddVert(firstRightSecondBottom, color, Vector2.zero);
 
                         vh.AddTriangle(1, 16, 8);
                         vh.AddTriangle(1, 8, 9);
@@ -666,10 +666,10 @@ public class CutOutGraphicTest : Graphic, ICanvasRaycastFilter
             }
             else
             {
-                Vector3 ns = new Vector3(pos[4], pos[2], 0);//5新添加顶点
-                Vector3 on = new Vector3(pos[1], pos[7], 0);//6新添加顶点
-                vh.AddVert(ns, color, Vector2.zero);
-                vh.AddVert(on, color, Vector2.zero);
+                Vector3 secondLeftFirstBottom = new Vector3(pos[4], pos[2], 0);//5新添加顶点
+                Vector3 firstRightSecondTop = new Vector3(pos[1], pos[7], 0);//6新添加顶点
+                vh.AddVert(secondLeftFirstBottom, color, Vector2.zero);
+                vh.AddVert(firstRightSecondTop, color, Vector2.zero);
 
                 vh.AddTriangle(0, 16, 12);
                 vh.AddTriangle(0, 16, 15);

@@ -17,17 +17,17 @@ public class TweenValueWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
-			new LuaMethod("StartTweenValue", new LuaCSFunction(TweenValueWrap.StartTweenValue)),
-			new LuaMethod("New", new LuaCSFunction(TweenValueWrap._CreateTweenValue)),
-			new LuaMethod("GetClassType", new LuaCSFunction(TweenValueWrap.GetClassType)),
-			new LuaMethod("__eq", new LuaCSFunction(TweenValueWrap.Lua_Eq))
+			new LuaMethod("StartTweenValue", StartTweenValue),
+			new LuaMethod("New", _CreateTweenValue),
+			new LuaMethod("GetClassType", GetClassType),
+			new LuaMethod("__eq", Lua_Eq)
 		};
-		LuaField[] array2 = new LuaField[0];
+		LuaField[] fields = new LuaField[0];
 		// Registered with MonoBehaviour as its base, so scripts also reach inherited members
 		// through that wrapper.
-		LuaScriptMgr.RegisterLib(L, "TweenValue", typeof(TweenValue), array, array2, typeof(UnityEngine.MonoBehaviour));
+		LuaScriptMgr.RegisterLib(L, "TweenValue", typeof(TweenValue), regs, fields, typeof(UnityEngine.MonoBehaviour));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -41,7 +41,7 @@ public class TweenValueWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int GetClassType(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, TweenValueWrap.classType);
+		LuaScriptMgr.Push(L, classType);
 		return 1;
 	}
 	
@@ -63,14 +63,14 @@ public class TweenValueWrap
 		return 0;
 	}
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
-private static int Lua_Eq(IntPtr L)
+	private static int Lua_Eq(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		UnityEngine.Object @object = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object object2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		UnityEngine.Object arg0 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object arg1 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
 		// Uses UnityEngine.Object equality, so a destroyed component compares equal to nil and two
 		// wrappers of the same component compare equal.
-		bool o = @object == object2;
+		bool o = arg0 == arg1;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
